@@ -99,8 +99,8 @@ public static class SGTHelper
                     dokument.Numer = rs.Fields["dok_NrPelny"].Value.ToString();
                     dokument.Watrosc = (decimal)rs.Fields["dok_WartBrutto"].Value;
                     // kh_Symbol comes from a LEFT OUTER JOIN, so a document without a recipient
-                    // gives an empty symbol. Such rows are meant to show "---".
-                    dokument.Kontrahent = rs.Fields["kh_Symbol"].Value == null ? "---" : rs.Fields["kh_Symbol"].Value.ToString();
+                    // gives NULL, which comes back as DBNull. Such rows show "---".
+                    dokument.Kontrahent = rs.Fields["kh_Symbol"].Value == DBNull.Value ? "---" : rs.Fields["kh_Symbol"].Value.ToString();
                     dokument.Status = "Nieskonwertowany";
                     lista.Add(dokument);
                     rs.MoveNext();
