@@ -71,7 +71,7 @@ namespace Subiekt_excel_import
                     foreach (string fileExcel in filesExcel)
                     {
                         // A missing file throws here, before connecting, so nothing is sent.
-                        var mPart = new MimePart("application/vnd.ms-excel", "xlsx")
+                        var mPart = new MimePart("application", "vnd.ms-excel")
                         {
                             Content =
                                 new MimeContent(File.OpenRead(fileExcel)),
@@ -87,7 +87,7 @@ namespace Subiekt_excel_import
                 {
                     foreach (var fileXml in filesXml)
                     {
-                        MimePart mPart = new MimePart("application/xml", "xml")
+                        MimePart mPart = new MimePart("application", "xml")
                         {
                             Content =
                                 new MimeContent(File.OpenRead(fileXml)),
