@@ -10,6 +10,17 @@ namespace Subiekt_excel_import.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>
+        /// Mono writes a value never assigned since loading as empty, so an unassigned string would
+        /// come back as "" instead of its default: every value is assigned before saving.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue wartosc in PropertyValues)
+                wartosc.PropertyValue = wartosc.PropertyValue;
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool UI_DokFS
