@@ -3,14 +3,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Npgsql;
 
 namespace ADODB
 {
-    public enum CursorLocationEnum { adUseServer = 2, adUseClient = 3 }
+    public enum CursorLocationEnum { adUseClient = 3 }
     public enum CursorTypeEnum { adOpenUnspecified = -1, adOpenStatic = 3 }
     public enum LockTypeEnum { adLockUnspecified = -1, adLockReadOnly = 1 }
     public enum CommandTypeEnum { adCmdText = 1 }
@@ -28,20 +27,12 @@ namespace ADODB
 
         internal NpgsqlConnection Polaczenie;
 
-        public int State => Polaczenie != null && Polaczenie.State == ConnectionState.Open ? 1 : 0;
-
         public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
         {
             if (ConnectionString != "")
                 this.ConnectionString = ConnectionString;
             Polaczenie = new NpgsqlConnection(this.ConnectionString);
             Polaczenie.Open();
-        }
-
-        public void Close()
-        {
-            Polaczenie.Close();
-            Polaczenie = null;
         }
     }
 
@@ -124,7 +115,6 @@ namespace ADODB
 
     public class Parameter
     {
-        public string Name { get; set; }
         public object Value { get; set; }
     }
 
@@ -143,7 +133,7 @@ namespace ADODB
         public Parameters Parameters { get; } = new Parameters();
 
         public Parameter CreateParameter(string Name, DataTypeEnum Type, ParameterDirectionEnum Direction, int Size, object Value)
-            => new Parameter { Name = Name, Value = Value };
+            => new Parameter { Value = Value };
 
         /// <summary>
         /// Binds the ? placeholders outside quotes to the parameters, in order.

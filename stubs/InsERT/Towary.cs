@@ -13,11 +13,11 @@ namespace InsERT
 
         public Towar WczytajTowar(int id)
         {
+            if (sub.Wiersze("SELECT tw_Id FROM tw__Towar WHERE tw_Id = $1", id).Count == 0)
+                throw new ArgumentException("Nie ma towaru o identyfikatorze " + id);
             var towar = new Towar();
             foreach (var w in sub.Wiersze("SELECT kpl_IdSkladnik, kpl_Liczba FROM tw_Komplet WHERE kpl_IdKomplet = $1 ORDER BY kpl_IdSkladnik", id))
                 towar.Skladniki.Lista.Add(new TwSkladnik { TowarId = (int)w[0], Ilosc = (decimal)w[1] });
-            if (sub.Wiersze("SELECT tw_Id FROM tw__Towar WHERE tw_Id = $1", id).Count == 0)
-                throw new ArgumentException("Nie ma towaru o identyfikatorze " + id);
             return towar;
         }
 
