@@ -34,6 +34,40 @@ namespace ADODB
             Polaczenie = new NpgsqlConnection(this.ConnectionString);
             Polaczenie.Open();
         }
+
+        /// <summary>
+        /// Runs a query with $1, $2... bound to the values and reads all its rows at once.
+        /// </summary>
+        internal List<object[]> Wiersze(string sql, IEnumerable<object> wartosci, out string[] nazwy)
+        {
+            var wiersze = new List<object[]>();
+            using (var cmd = Polecenie(sql, wartosci))
+            using (var reader = cmd.ExecuteReader())
+            {
+                nazwy = Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToArray();
+                while (reader.Read())
+                {
+                    var wiersz = new object[reader.FieldCount];
+                    reader.GetValues(wiersz);
+                    wiersze.Add(wiersz);
+                }
+            }
+            return wiersze;
+        }
+
+        internal int Wykonaj(string sql, IEnumerable<object> wartosci)
+        {
+            using (var cmd = Polecenie(sql, wartosci))
+                return cmd.ExecuteNonQuery();
+        }
+
+        private NpgsqlCommand Polecenie(string sql, IEnumerable<object> wartosci)
+        {
+            var cmd = new NpgsqlCommand(sql, Polaczenie);
+            foreach (var w in wartosci)
+                cmd.Parameters.Add(new NpgsqlParameter { Value = w ?? DBNull.Value });
+            return cmd;
+        }
     }
 
     /// <summary>
@@ -52,18 +86,7 @@ namespace ADODB
         public void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType = CursorTypeEnum.adOpenUnspecified,
             LockTypeEnum LockType = LockTypeEnum.adLockUnspecified, int Options = -1)
         {
-            using (var cmd = new NpgsqlCommand((string)Source, ((Connection)ActiveConnection).Polaczenie))
-            using (var reader = cmd.ExecuteReader())
-            {
-                nazwy = Enumerable.Range(0, reader.FieldCount).Select(reader.GetName).ToArray();
-                wiersze = new List<object[]>();
-                while (reader.Read())
-                {
-                    var wiersz = new object[reader.FieldCount];
-                    reader.GetValues(wiersz);
-                    wiersze.Add(wiersz);
-                }
-            }
+            wiersze = ((Connection)ActiveConnection).Wiersze((string)Source, new object[0], out nazwy);
             pozycja = 0;
             State = 1;
         }
@@ -142,12 +165,7 @@ namespace ADODB
         {
             int n = 0;
             string sql = Regex.Replace(CommandText, @"'[^']*'|\?", m => m.Value == "?" ? "$" + ++n : m.Value);
-            using (var cmd = new NpgsqlCommand(sql, ActiveConnection.Polaczenie))
-            {
-                foreach (Parameter p in this.Parameters)
-                    cmd.Parameters.Add(new NpgsqlParameter { Value = p.Value ?? DBNull.Value });
-                RecordsAffected = cmd.ExecuteNonQuery();
-            }
+            RecordsAffected = ActiveConnection.Wykonaj(sql, this.Parameters.Cast<Parameter>().Select(p => p.Value));
         }
     }
 }

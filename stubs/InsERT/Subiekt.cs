@@ -1,8 +1,6 @@
 // Stand-in for the ERP program's automation objects (InsERT), not the program: only the members
 // that SGTHelper calls, working over the same database as the ADODB replacement (schema.sql).
-using System;
 using System.Collections.Generic;
-using Npgsql;
 
 namespace InsERT
 {
@@ -38,34 +36,8 @@ namespace InsERT
 
         public DanePodmiotu DanePodmiotu => new DanePodmiotu { NIP = (string)Wiersze("SELECT pd_NIP FROM pd_Podmiot")[0][0] };
 
-        internal List<object[]> Wiersze(string sql, params object[] wartosci)
-        {
-            var wiersze = new List<object[]>();
-            using (var cmd = Polecenie(sql, wartosci))
-            using (var reader = cmd.ExecuteReader())
-            {
-                while (reader.Read())
-                {
-                    var wiersz = new object[reader.FieldCount];
-                    reader.GetValues(wiersz);
-                    wiersze.Add(wiersz);
-                }
-            }
-            return wiersze;
-        }
+        internal List<object[]> Wiersze(string sql, params object[] wartosci) => Baza.Wiersze(sql, wartosci, out _);
 
-        internal int Wykonaj(string sql, params object[] wartosci)
-        {
-            using (var cmd = Polecenie(sql, wartosci))
-                return cmd.ExecuteNonQuery();
-        }
-
-        private NpgsqlCommand Polecenie(string sql, object[] wartosci)
-        {
-            var cmd = new NpgsqlCommand(sql, Baza.Polaczenie);
-            foreach (var w in wartosci)
-                cmd.Parameters.Add(new NpgsqlParameter { Value = w ?? DBNull.Value });
-            return cmd;
-        }
+        internal int Wykonaj(string sql, params object[] wartosci) => Baza.Wykonaj(sql, wartosci);
     }
 }
