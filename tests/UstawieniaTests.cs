@@ -86,7 +86,8 @@ namespace Tests
                 Settings.Default.UI_MailHaslo = "haslo";
                 var sender = new MailSender();
 
-                Assert.Throws<FileNotFoundException>(() => sender.SendMail("a@example.com", "Brak", "<p/>", new List<string> { excel + ".brak" }));
+                Assert.Throws<FileNotFoundException>(() => sender.SendMail("a@example.com", "Brak", "<p/>", new List<string> { excel, excel + ".brak" }));
+                File.Open(excel, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
                 sender.SendMail("a@example.com, b@example.com", "Raport", "<p>Raport</p>", new List<string> { excel }, new List<string> { xml });
 
                 var mail = MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(serwer.Wiadomosc)));
@@ -98,6 +99,8 @@ namespace Tests
                 var ostatnia = (TextPart)((Multipart)mail.Body).Last();
                 Assert.True(ostatnia.IsHtml);
                 Assert.Equal("<p>Raport</p>", ostatnia.Text);
+                foreach (string plik in new[] { excel, xml })
+                    File.Open(plik, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
         }
 

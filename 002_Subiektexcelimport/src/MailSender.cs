@@ -47,9 +47,10 @@ namespace Subiekt_excel_import
                 throw new Exception("Wystąpił błąd podczas pobierania ustawień konfiguracji maila: " + c.Message);
             }
 
+            Multipart multipart = null;
             try
             {
-                string[] em = email.Split(',');
+                string[] em = email.Replace(" ", "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (em.Length == 0)
                 {
                     throw new Exception("Nie wskazano żadnego maila odbiorcy");
@@ -65,7 +66,8 @@ namespace Subiekt_excel_import
                 }
 
                 mimeMessage.Subject = topic;
-                Multipart multipart = new Multipart("mixed");
+                // Disposing it in finally closes the attachment files, on errors too.
+                multipart = new Multipart("mixed");
                 if (filesExcel != null)
                 {
                     foreach (string fileExcel in filesExcel)
@@ -123,6 +125,10 @@ namespace Subiekt_excel_import
             catch (Exception ec)
             {
                 throw ec;
+            }
+            finally
+            {
+                multipart?.Dispose();
             }
         }
     }
