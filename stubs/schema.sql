@@ -49,7 +49,7 @@ INSERT INTO dok__Dokument (dok_Typ, dok_Podtyp, dok_MagId, dok_NrPelny, dok_NrPe
         dok_Status, dok_Uwagi, dok_WartNetto, dok_WartBrutto) VALUES
     (2, 0, 1, 'FS 1/2026', NULL, '2026-12-01', 1, 0, 'zamówienie ZAM-17', 1000, 1230),
     (2, 1, 1, 'FSK 1/2026', NULL, '2026-12-02', 1, 0, NULL, -100, -123),
-    (11, 0, 1, 'WZ 1/2026', NULL, '2026-12-03', NULL, 3, NULL, 200, 246),
+    (11, 0, 1, 'WZ 1/2026', NULL, '2026-12-03', NULL, 3, 'zamówienie ZAM-17', 200, 246),
     (3, 0, 1, 'PA 1/2026', NULL, '2026-12-04', 2, 1, NULL, 50, 61.5),
     (1, 0, 1, 'FZ 1/2026', 'F/100/2026', '2026-12-05', 2, 0, NULL, 400, 492),
     (10, 0, 2, 'PZ 1/2026', 'F/100/2026(2)', '2026-12-06', 2, 0, NULL, 100, 123),

@@ -171,6 +171,7 @@ public static class SGTHelper
             if (!String.IsNullOrWhiteSpace(brakiTxt))
                 brakiTxt = "BRAKI na dzień " + data.ToShortDateString() + ": " + brakiTxt;
 
+            rw.Zamknij();
             throw new System.Exception(e.Message + brakiTxt);
         }
         // The id is read before Zamknij, while the document object is still open.
@@ -276,7 +277,7 @@ public static class SGTHelper
             // The dates use ToShortDateString, so the literal follows the current culture's format
             // and must be one that the server parses the same way.
             string query = "SELECT dok_OdbiorcaId, dok_WartBrutto FROM dok__Dokument " +
-                "WHERE dok_Uwagi like '%" + WartoscUwagiNaFs.Replace("'", "''") + "%' " +
+                "WHERE dok_Typ = 2 and dok_Uwagi like '%" + WartoscUwagiNaFs.Replace("'", "''") + "%' " +
                     "and dok_DataWyst >= '" + dataMin.ToShortDateString() + "' " +
                     "and dok_DataWyst <= '" + dataMax.ToShortDateString() + "'";
 
