@@ -424,37 +424,36 @@ public static class SGTHelper
             }
 
             string query2 = "INSERT INTO sl_CechaTW (ctw_Id,ctw_Nazwa) VALUES(?,?);";
-            ADODB.Command idMoveNoweCommand = new ADODB.Command();
-            idMoveNoweCommand.ActiveConnection = subConn;
-            idMoveNoweCommand.CommandText = query2;
-            idMoveNoweCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
+            ADODB.Command dodajCommand = new ADODB.Command();
+            dodajCommand.ActiveConnection = subConn;
+            dodajCommand.CommandText = query2;
+            dodajCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
 
-            //Parameter MoveId
-            ADODB.Parameter MoveIdParam = idMoveNoweCommand.CreateParameter
+            ADODB.Parameter idParam = dodajCommand.CreateParameter
                 ("ctw_Id", ADODB.DataTypeEnum.adInteger,
                 ADODB.ParameterDirectionEnum.adParamInput, 10000, id);
-            idMoveNoweCommand.Parameters.Append(MoveIdParam);
+            dodajCommand.Parameters.Append(idParam);
 
-            ADODB.Parameter MoveIdParam2 = idMoveNoweCommand.CreateParameter
+            ADODB.Parameter nazwaParam = dodajCommand.CreateParameter
                 ("ctw_Nazwa", ADODB.DataTypeEnum.adVarChar,
                 ADODB.ParameterDirectionEnum.adParamInput, 50, nazwaCechy);
-            idMoveNoweCommand.Parameters.Append(MoveIdParam2);
+            dodajCommand.Parameters.Append(nazwaParam);
 
             object missing = Type.Missing;
-            idMoveNoweCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
+            dodajCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
 
-            ADODB.Command idMoveUstawCommand = new ADODB.Command();
-            idMoveUstawCommand.ActiveConnection = subConn;
-            idMoveUstawCommand.CommandText = "UPDATE ins_ident SET ido_wartosc = ? WHERE ido_nazwa = 'sl_CechaTw';";
-            idMoveUstawCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
+            ADODB.Command ustawIdentCommand = new ADODB.Command();
+            ustawIdentCommand.ActiveConnection = subConn;
+            ustawIdentCommand.CommandText = "UPDATE ins_ident SET ido_wartosc = ? WHERE ido_nazwa = 'sl_CechaTw';";
+            ustawIdentCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
 
-            ADODB.Parameter MoveIdParam3 = idMoveUstawCommand.CreateParameter
+            ADODB.Parameter identParam = ustawIdentCommand.CreateParameter
                 ("ido_wartosc", ADODB.DataTypeEnum.adInteger,
                 ADODB.ParameterDirectionEnum.adParamInput, 10000, id + 1);
             missing = Type.Missing;
-            idMoveUstawCommand.Parameters.Append(MoveIdParam3);
+            ustawIdentCommand.Parameters.Append(identParam);
             // Runs only after the insert succeeded; a failed insert leaves the counter unchanged.
-            idMoveUstawCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
+            ustawIdentCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
             rs.Close();
             return true;
         }
@@ -488,36 +487,35 @@ public static class SGTHelper
             }
 
             string query2 = "INSERT INTO sl_GrupaTW (grt_Id,grt_Nazwa) VALUES(?,?);";
-            ADODB.Command idMoveNoweCommand = new ADODB.Command();
-            idMoveNoweCommand.ActiveConnection = subConn;
-            idMoveNoweCommand.CommandText = query2;
-            idMoveNoweCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
+            ADODB.Command dodajCommand = new ADODB.Command();
+            dodajCommand.ActiveConnection = subConn;
+            dodajCommand.CommandText = query2;
+            dodajCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
 
-            //Parameter MoveId
-            ADODB.Parameter MoveIdParam = idMoveNoweCommand.CreateParameter
+            ADODB.Parameter idParam = dodajCommand.CreateParameter
                 ("grt_Id", ADODB.DataTypeEnum.adInteger,
                 ADODB.ParameterDirectionEnum.adParamInput, 10000, id);
-            idMoveNoweCommand.Parameters.Append(MoveIdParam);
+            dodajCommand.Parameters.Append(idParam);
 
-            ADODB.Parameter MoveIdParam2 = idMoveNoweCommand.CreateParameter
+            ADODB.Parameter nazwaParam = dodajCommand.CreateParameter
                 ("grt_Nazwa", ADODB.DataTypeEnum.adVarChar,
                 ADODB.ParameterDirectionEnum.adParamInput, 50, nazwa);
-            idMoveNoweCommand.Parameters.Append(MoveIdParam2);
+            dodajCommand.Parameters.Append(nazwaParam);
 
             object missing = Type.Missing;
-            idMoveNoweCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
+            dodajCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
 
-            ADODB.Command idMoveUstawCommand = new ADODB.Command();
-            idMoveUstawCommand.ActiveConnection = subConn;
-            idMoveUstawCommand.CommandText = "UPDATE ins_ident SET ido_wartosc = ? WHERE ido_nazwa = 'sl_GrupaTw';";
-            idMoveUstawCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
+            ADODB.Command ustawIdentCommand = new ADODB.Command();
+            ustawIdentCommand.ActiveConnection = subConn;
+            ustawIdentCommand.CommandText = "UPDATE ins_ident SET ido_wartosc = ? WHERE ido_nazwa = 'sl_GrupaTw';";
+            ustawIdentCommand.CommandType = ADODB.CommandTypeEnum.adCmdText;
 
-            ADODB.Parameter MoveIdParam3 = idMoveUstawCommand.CreateParameter
+            ADODB.Parameter identParam = ustawIdentCommand.CreateParameter
                 ("ido_wartosc", ADODB.DataTypeEnum.adInteger,
                 ADODB.ParameterDirectionEnum.adParamInput, 10000, id + 1);
             missing = Type.Missing;
-            idMoveUstawCommand.Parameters.Append(MoveIdParam3);
-            idMoveUstawCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
+            ustawIdentCommand.Parameters.Append(identParam);
+            ustawIdentCommand.Execute(out missing, ref missing, (int)ADODB.ExecuteOptionEnum.adExecuteNoRecords);
             rs.Close();
             return true;
         }
