@@ -406,7 +406,7 @@ public static class SGTHelper
     //Cechy
     public static bool DodajCecheTw(string nazwaCechy)
     {
-        var warnings = (sub.TowaryManager.DodajTowar().Cechy);
+        sub.TowaryManager.DodajTowar();
         ADODB.Recordset rs = new ADODB.Recordset();
         try
         {

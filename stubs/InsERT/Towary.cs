@@ -30,7 +30,6 @@ namespace InsERT
     public class Towar
     {
         public TwSkladniki Skladniki { get; } = new TwSkladniki();
-        public List<string> Cechy { get; } = new List<string>();
     }
 
     public class TwSkladniki
