@@ -60,9 +60,8 @@ namespace Subiekt_excel_import
                 mimeMessage.From.Add(new MailboxAddress(Adres, Adres));
                 foreach (string mail in em)
                 {
-                    // Strips every space, inside the address too, and uses the address as the
-                    // display name.
-                    mimeMessage.To.Add(new MailboxAddress(mail.Replace(" ", ""), mail.Replace(" ", "")));
+                    // The address, its spaces already stripped, is also the display name.
+                    mimeMessage.To.Add(new MailboxAddress(mail, mail));
                 }
 
                 mimeMessage.Subject = topic;
