@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// SGTHelper's document jobs through the ERP stand-in; kit 3 is 2 m of DESKA (id 1) and 1 op of
+    /// SGTHelper's document functions through the ERP stand-in; kit 3 is 2 m of DESKA (id 1) and 1 op of
     /// WKRETY (id 2).
     /// </summary>
     public class DokumentyTests
